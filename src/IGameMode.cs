@@ -1,0 +1,7 @@
+		public interface IGameMode
+		{
+			void Init();
+			void GoToMenu();
+			void OnShowScoreScreen();
+			void CheckGameOverCondition();
+		}

@@ -1,0 +1,4 @@
+public interface IGoalBarsListener
+{
+	void OnBarCollision();
+}

@@ -1,0 +1,5 @@
+public interface IGoalListener {
+    void goalScored();
+    void onGoalZoneScore(string name);
+
+}

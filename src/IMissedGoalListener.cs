@@ -1,0 +1,3 @@
+public interface IMissedGoalListener {
+    void missedGoal();
+}
