@@ -254,7 +254,6 @@ public class GameFlowController : MonoBehaviour
 					tutorialController_Player01.showTutorialAim();
 					tutorialController_Player02.showTutorialAim();
 				}
-				playTutorial = false;
 
 				ball.setBallModel();
 				ball.reset();
@@ -285,6 +284,7 @@ public class GameFlowController : MonoBehaviour
 				{
 					tutorialController_Player01.setup();
 					tutorialController_Player02.setup();
+					playTutorial = false;
 				}
 				playerTurnController.disableOkButton();
 				aimCamera.gameObject.transform.parent = null;
@@ -513,7 +513,7 @@ public class GameFlowController : MonoBehaviour
 			}
 			else
 			{
-				hudManager.ResumeGame();
+				hudManager_Player02.ResumeGame();
 			}
 		}
 		else
@@ -817,6 +817,7 @@ public class GameFlowController : MonoBehaviour
 
 	public void ShowLeaderboards()
 	{
+		socialWrapper.ShowLeaderboards();
 	}// End function ShowLeaderboards
 
 	IEnumerator loadJson()

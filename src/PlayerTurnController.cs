@@ -238,6 +238,7 @@ public class PlayerTurnController : MonoBehaviour, IGoalListener, IKickListener
 		gameFlowController.ball.stopCurlingCount ();
 
 		if (gameFlowController.CurrentState != GameFlowController.GameState.Replay) {
+			gameFlowController.target.showLabelScore (name, gameFlowController.IsBonusMatch ? 2 : 1);
 			if (gameFlowController.CurrentGameMode == GameMode.TwoPlayers) {
 				if (turnIndex == 1) {
 					if (gameFlowController.IsBonusMatch) {

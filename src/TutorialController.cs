@@ -1,5 +1,4 @@
 using UnityEngine;
-using InputManagement;
 
 public class TutorialController : MonoBehaviour, IKickListener {
 

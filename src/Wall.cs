@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using InputManagement;
 
 public class Wall : MonoBehaviour {
 
