@@ -58,7 +58,7 @@ public static class Commands
 				{
 					if (obj.active)
 					{
-						obj.SendMessage("OnDrawGizmos");
+						Engine.Send(obj, "OnDrawGizmos", null);
 					}
 				}
 				break;
@@ -119,9 +119,9 @@ public static class Commands
 			{
 				Console.WriteLine("text " + obj.name + ": " + text.Text);
 			}
-			if (sprite != null && sprite.anim != null)
+			if (sprite != null)
 			{
-				Console.WriteLine("sprite " + obj.name + ": " + sprite.anim);
+				Console.WriteLine("sprite " + obj.name + (sprite.anim != null ? ": " + sprite.anim : ""));
 			}
 			if (animation != null && animation.playing != null)
 			{
