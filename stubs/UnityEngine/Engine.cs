@@ -18,8 +18,13 @@ namespace UnityEngine
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static int frame;
 
+		// Like loading another scene: the old scene's objects are destroyed, then time and input start over.
 		public static void NewScene()
 		{
+			foreach (GameObject obj in objects.ToArray())
+			{
+				Destroy(obj);
+			}
 			objects.Clear();
 			coroutines.Clear();
 			loaded = false;
