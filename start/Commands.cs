@@ -127,6 +127,10 @@ public static class Commands
 			{
 				Console.WriteLine("animation " + obj.name + ": " + animation.playing);
 			}
+			if (obj.tag == "GoalScoreZone" && obj.renderer.enabled)
+			{
+				Console.WriteLine("zone " + obj.name + " lit");
+			}
 			if (popup != null)
 			{
 				Console.WriteLine("popup: " + popup.message.Text + (popup.btn_OK.active ? " [OK]" : " [YES] [NO]"));
