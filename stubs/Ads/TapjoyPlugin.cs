@@ -20,6 +20,12 @@ public static class TapjoyPlugin
 		Debug.Log("Tapjoy: " + text);
 	}
 
+	static void Log(string text)
+	{
+		if (logging)
+			Print(text);
+	}
+
 	public static void EnableLogging(bool enable)
 	{
 		logging = enable;
@@ -32,32 +38,27 @@ public static class TapjoyPlugin
 
 	public static void RequestTapjoyConnect(string appId, string secretKey)
 	{
-		if (logging)
-			Print("connect " + appId);
+		Log("connect " + appId);
 	}
 
 	public static void InitVideoAd()
 	{
-		if (logging)
-			Print("video ads ready");
+		Log("video ads ready");
 	}
 
 	public static void SetEarnedPointsNotifier()
 	{
-		if (logging)
-			Print("earned points notifier set");
+		Log("earned points notifier set");
 	}
 
 	public static void SetUserDefinedColorWithIntValue(int color)
 	{
-		if (logging)
-			Print("colour " + color);
+		Log("colour " + color);
 	}
 
 	public static void InitVirtualGoods()
 	{
-		if (logging)
-			Print("virtual goods ready");
+		Log("virtual goods ready");
 	}
 
 	public static void GetTapPoints()

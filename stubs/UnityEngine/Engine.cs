@@ -25,7 +25,6 @@ namespace UnityEngine
 			{
 				Destroy(obj);
 			}
-			objects.Clear();
 			coroutines.Clear();
 			loaded = false;
 			quit = false;
