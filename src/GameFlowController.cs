@@ -505,7 +505,7 @@ public class GameFlowController : MonoBehaviour
 
 	public void PauseGame()
 	{
-		if(CurrentGameMode == GameMode.TwoPlayers)
+		if(CurrentGameMode == GameMode.TwoPlayers && playerTurnController.TurnIndex == 2)
 		{
 			if(hudManager_Player02.IsGamePaused == false)
 			{
@@ -532,7 +532,7 @@ public class GameFlowController : MonoBehaviour
 
 	public void ResumeGame()
 	{
-		if(CurrentGameMode == GameMode.TwoPlayers)
+		if(CurrentGameMode == GameMode.TwoPlayers && playerTurnController.TurnIndex == 2)
 		{
 			hudManager_Player02.ResumeGame();
 		}

@@ -131,7 +131,11 @@ public class MatchTests : GameTest
 	[Fact]
 	public void TwoPlayersAlternateFromTheSameMark()
 	{
-		Play("tap MainMenu TwoPlayersMode");
+		Play("tap MainMenu TwoPlayersMode", "wait 1", "key Escape");
+		Assert.NotNull(Shown("label_coins"));
+		Play("key Escape", "key Escape", "tap Store EnableStoreFromGamePlay", "tap Store DisableStoreFromGamePlay", "tap GameFlowController ResumeGame");
+		Assert.Null(Shown("pauseScreen"));
+		Assert.Equal(1f, Time.timeScale);
 		Vector3 mark = game.ball.transform.position;
 		Assert.Equal("Player 1", Text("labelPlayer"));
 		Kick(Low, 8);
