@@ -115,6 +115,8 @@ public static class Commands
 			PackedSprite sprite = obj.GetComponent<PackedSprite>();
 			Animation animation = obj.animation;
 			PopupScreen popup = obj.GetComponent<PopupScreen>();
+			UIButton button = obj.GetComponent<UIButton>();
+			UIScrollList list = obj.GetComponent<UIScrollList>();
 			if (text != null && !string.IsNullOrEmpty(text.Text))
 			{
 				Console.WriteLine("text " + obj.name + ": " + text.Text);
@@ -130,6 +132,14 @@ public static class Commands
 			if (obj.tag == "GoalScoreZone" && obj.renderer.enabled)
 			{
 				Console.WriteLine("zone " + obj.name + " lit");
+			}
+			if (button != null && !button.hidden)
+			{
+				Console.WriteLine("button " + obj.name);
+			}
+			if (list != null)
+			{
+				Console.WriteLine("list " + obj.name + ": " + list.items[list.scrolledTo].name);
 			}
 			if (popup != null)
 			{

@@ -135,7 +135,7 @@ public static class GameScene
 		game.tutorialController_Player02 = Tutorial(game, game.hudCamera_Player02, "TutorialController_Player02");
 		GameObject smHud = Obj("SM_HUD", game.hudCamera.gameObject, 0f, 0f, 100f);
 		smHud.layer = 9;
-		game.btnSkipReplay = Off(Obj("btnSkipReplay", game.hudReplayCamera.gameObject));
+		game.btnSkipReplay = Off(Button("btnSkipReplay", game.hudReplayCamera.gameObject));
 
 		GameObject turnObj = Obj("PlayerTurnController");
 		game.playerTurnController = turnObj.AddComponent<PlayerTurnController>();
@@ -184,7 +184,7 @@ public static class GameScene
 		store.cameraStorePanel = storeCamera.gameObject;
 		store.popupScreen = game.popupScreen;
 		Labels(store, storeCamera.gameObject, "coins", "kicks", "time");
-		store.btnBack = Off(Obj("btnBack", storeCamera.gameObject));
+		store.btnBack = Off(Button("btnBack", storeCamera.gameObject));
 		store.listItens = Obj("listItens", storeCamera.gameObject).AddComponent<UIScrollList>();
 		foreach (StoreManager.Items item in System.Enum.GetValues(typeof(StoreManager.Items)))
 		{
@@ -193,8 +193,9 @@ public static class GameScene
 				continue;
 			}
 			GameObject entry = Obj(item.ToString(), store.listItens.gameObject);
+			string prefix = item + "_";
 			store.listItens.items.Add(entry);
-			GameObject priceObj = Obj("item_price", entry);
+			GameObject priceObj = Obj(prefix + "item_price", entry);
 			priceObj.AddComponent<SpriteText>();
 			item_price price = priceObj.AddComponent<item_price>();
 			price.item = item;
@@ -202,13 +203,13 @@ public static class GameScene
 			{
 				UpgradableItem upgrade = entry.AddComponent<UpgradableItem>();
 				upgrade.item = item == StoreManager.Items.BallLevel ? UpgradableItems.BallLevel : UpgradableItems.ShirtLevel;
-				upgrade.multiplier = Label(entry, "multiplier");
-				upgrade.itemImage = Obj("itemImage", entry).AddComponent<PackedSprite>();
-				upgrade.progressBar = Obj("progressBar", entry).AddComponent<UIProgressBar>();
+				upgrade.multiplier = Label(entry, prefix + "multiplier");
+				upgrade.itemImage = Obj(prefix + "itemImage", entry).AddComponent<PackedSprite>();
+				upgrade.progressBar = Obj(prefix + "progressBar", entry).AddComponent<UIProgressBar>();
 				upgrade.price = price;
-				upgrade.soldout_bkg = Obj("soldout_bkg", entry);
-				upgrade.soldout_button = Obj("soldout_button", entry);
-				upgrade.buy_button = Obj("buy_button", entry);
+				upgrade.soldout_bkg = Obj(prefix + "soldout_bkg", entry);
+				upgrade.soldout_button = Button(prefix + "soldout_button", entry);
+				upgrade.buy_button = Button(prefix + "buy_button", entry);
 				if (item == StoreManager.Items.BallLevel)
 				{
 					store.ballItem = upgrade;
@@ -222,10 +223,10 @@ public static class GameScene
 			{
 				ManagedItem managed = entry.AddComponent<ManagedItem>();
 				managed.item = (ManagedItems)System.Enum.Parse(typeof(ManagedItems), item.ToString());
-				managed.bkgItem = Obj("bkgItem", entry).AddComponent<UIButton>();
-				managed.buttonBuy = Obj("buttonBuy", entry);
-				managed.buttonSoldOut = Obj("buttonSoldOut", entry);
-				managed.bkgSoldOut = Obj("bkgSoldOut", entry);
+				managed.bkgItem = Obj(prefix + "bkgItem", entry).AddComponent<UIButton>();
+				managed.buttonBuy = Button(prefix + "buttonBuy", entry);
+				managed.buttonSoldOut = Button(prefix + "buttonSoldOut", entry);
+				managed.bkgSoldOut = Obj(prefix + "bkgSoldOut", entry);
 			}
 		}
 		store.listCoins = Obj("listCoins", storeCamera.gameObject).AddComponent<UIScrollList>();
@@ -276,6 +277,13 @@ public static class GameScene
 	{
 		obj.active = false;
 		return obj;
+	}
+
+	static GameObject Button(string name, GameObject parent)
+	{
+		GameObject button = Obj(name, parent);
+		button.AddComponent<UIButton>();
+		return button;
 	}
 
 	static Camera Cam(string name, bool active)
@@ -374,7 +382,7 @@ public static class GameScene
 		hud.score = Panel(root, "score", "label_score");
 		hud.kicks_icon = Obj("kicks_icon", root);
 		hud.btnPause = Obj("btnPause", root);
-		hud.btnOK = Obj("btnOK", root);
+		hud.btnOK = Button("btnOK", root);
 		hud.scoreBoard = Obj("scoreBoard", root);
 		Labels(hud, hud.scoreBoard, "labelCurlingBonus", "labelBallBonus", "labelKickScore", "labelGoalScore");
 		hud.shootIconPrefab = shootIcon;

@@ -56,6 +56,10 @@ namespace UnityEngine
 		public void Play()
 		{
 			isPlaying = true;
+			if (AudioListener.volume > 0f)
+			{
+				Console.WriteLine("Sound: " + clip.name);
+			}
 		}
 
 		public void Stop()
@@ -264,6 +268,10 @@ namespace UnityEngine
 
 		public static void ShowLeaderboardUI()
 		{
+			if (boards.Count == 0)
+			{
+				Console.WriteLine("Leaderboards: no score has been reported yet");
+			}
 			foreach (KeyValuePair<string, long> board in boards)
 			{
 				Console.WriteLine("Leaderboard " + board.Key + ": " + board.Value);
