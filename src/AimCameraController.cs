@@ -59,6 +59,6 @@ public class AimCameraController : MonoBehaviour {
      * Reseta o nivel de rotacao do aim.
      */
     public void reset() {
-        rot = this.ball.transform.rotation.y;
+        rot = Mathf.DeltaAngle(0, this.ball.transform.rotation.eulerAngles.y);
     }
 }

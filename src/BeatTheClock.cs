@@ -88,9 +88,8 @@ public class BeatTheClock : MonoBehaviour, IGameMode, IGoalBarsListener, IGoalLi
     /** Seta o tempo inicial */
     private void setInitialTime() {
         timeOut = false;
-        // startTime is the Time.time at which the clock reads zero. With lastTime still 0, that is
-        // 60 s from now.
-        this.startTime = Constants.BEAT_THE_CLOCK_TIME + (Time.time - lastTime);
+        // startTime is the Time.time at which the clock reads zero, 60 s from now.
+        this.startTime = Constants.BEAT_THE_CLOCK_TIME + Time.time;
     }
 
     private IEnumerator SetKicked()
@@ -154,7 +153,6 @@ public class BeatTheClock : MonoBehaviour, IGameMode, IGoalBarsListener, IGoalLi
         seconds = 0;
         fraction = 0;
 
-        // Saved here and subtracted from the elapsed time in setInitialTime on the next start.
         lastTime = Time.time;
 
         gameController.triggerMissedGoal.unregisterListener(this);

@@ -807,7 +807,7 @@ public class GameFlowController : MonoBehaviour
 	public float getShirtLoot()
 	{
 		int level = LoadData(PlayerPrefsKeys.ShirtLevel.ToString());
-		return Constants.ballLevelLoot[level];
+		return Constants.shirtLevelLoot[level];
 	}// End function getShirtLoot
 
 	public void ShowMoreGames()
@@ -841,7 +841,7 @@ public class GameFlowController : MonoBehaviour
 			Debug.Log("Loaded json!");
 			serverSettings = Procurios.Public.JSON.JsonDecode(www.text) as Hashtable;
 		}
-		else
+		if(serverSettings == null)
 		{
 			Debug.Log("Could not load json! " + www.error);
 			TextAsset asset = Resources.Load("default_json") as TextAsset;

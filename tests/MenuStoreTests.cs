@@ -106,6 +106,7 @@ public class MenuStoreTests : GameTest
 		}
 		Assert.Equal("0", Text("coins"));
 		Assert.Equal(last, item.multiplier.Text);
+		Assert.Equal(last.TrimEnd('x', '%'), (key == "BallLevel" ? game.getBallLoot() : game.getShirtLoot()).ToString());
 		Assert.Equal("Sold Out", label.Text);
 		Play("tap Store " + buy);
 		Assert.Equal("There is no more upgrades for this item. Please, check out later!", Popup());

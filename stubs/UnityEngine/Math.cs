@@ -86,6 +86,18 @@ namespace UnityEngine
 			return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
 		}
 
+		// The angles Euler takes, in degrees from 0 to 360.
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				double pitch = Math.Asin(Math.Clamp(2.0 * (w * x - y * z), -1.0, 1.0));
+				double yaw = Math.Atan2(2.0 * (w * y + x * z), 1.0 - 2.0 * (x * x + y * y));
+				double roll = Math.Atan2(2.0 * (w * z + x * y), 1.0 - 2.0 * (x * x + z * z));
+				return new Vector3(Mathf.Repeat((float)(pitch * 180.0 / Math.PI), 360f), Mathf.Repeat((float)(yaw * 180.0 / Math.PI), 360f), Mathf.Repeat((float)(roll * 180.0 / Math.PI), 360f));
+			}
+		}
+
 		public static Quaternion LookRotation(Vector3 forward)
 		{
 			Vector3 f = forward.normalized;
@@ -123,6 +135,8 @@ namespace UnityEngine
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
+		public static float Repeat(float t, float length) { return t - Floor(t / length) * length; }
+		public static float DeltaAngle(float current, float target) { return Repeat(target - current + 180f, 360f) - 180f; }
 	}
 
 	public static class Random
