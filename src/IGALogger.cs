@@ -1,7 +1,3 @@
-internal class EmptyPlaceholder
-    {
-        
-    }
 internal interface IGALogger
 {
     void log(string data);

@@ -1,6 +1,4 @@
 using UnityEngine;
-using Object = UnityEngine.Object;
-using Type = System.Type;
 
 public class Target : MonoBehaviour {
 
