@@ -105,8 +105,7 @@ public class InputManager : MonoBehaviour {
 		
 		// Elapsed hold time wraps at 60, so a 61.5 s hold becomes 1.5 s.
 		if (startedTouch) {
-			var t = Time.time - startTime;
-			seconds = t % 60;
+			seconds = (Time.time - startTime) % 60;
 		}
 	}
 	

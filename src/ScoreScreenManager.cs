@@ -102,7 +102,7 @@ public class ScoreScreenManager : MonoBehaviour {
 		calculateAndCreditPlayerBonus(totalScore, label_coins_earned_multiplayer);
 		
 		//log score result
-		Google.analytics.logEvent("Score Screen", "Score", gameFlowController.CurrentGameMode.ToString(), ((p1Score + p2Score) / 100).ToString());
+		Google.analytics.logEvent("Score Screen", "Score", gameFlowController.CurrentGameMode.ToString(), (totalScore / 100).ToString());
 		
 		//Build User Coins
 		label_Coins_Multiplayer.Text = GameFlowController.LoadData(PlayerPrefsKeys.Coins.ToString()).ToString();

@@ -62,11 +62,11 @@ public class SuddenDeath : MonoBehaviour, IGameMode, IGoalBarsListener, IGoalLis
 
 		if(gameController.CurrentState!=GameFlowController.GameState.Replay){
 			if(!goal){
-				int e = GameFlowController.LoadData(PlayerPrefsKeys.ExtraKicks.ToString());
-				if(e>0)
+				int qtyExtraKicks = GameFlowController.LoadData(PlayerPrefsKeys.ExtraKicks.ToString());
+				if(qtyExtraKicks>0)
 				{
 					PopupScreen.onClicked += onPopupClicked;
-					gameController.popupScreen.setText("You have " + e + " extra kicks. Do you want to use one now?");
+					gameController.popupScreen.setText("You have " + qtyExtraKicks + " extra kicks. Do you want to use one now?");
 					gameController.popupScreen.show(PopupScreen.PopupType.CONFIRMATION);
 				}
 				else

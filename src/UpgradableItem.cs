@@ -22,14 +22,14 @@ public class UpgradableItem : MonoBehaviour {
 	}
 	
 	public void refresh(){
-		int ballLevel = GameFlowController.LoadData(item.ToString());
+		int level = GameFlowController.LoadData(item.ToString());
 		
-		print (item.ToString() + " " + ballLevel);
+		print (item.ToString() + " " + level);
 		
 		if(item == UpgradableItems.BallLevel){			
-			if(ballLevel < Constants.MAX_BALL_LEVEL){
-				itemImage.PlayAnim(ballLevel);			
-				multiplier.Text = Constants.ballLevelLoot[ballLevel+1] + "x";
+			if(level < Constants.MAX_BALL_LEVEL){
+				itemImage.PlayAnim(level);			
+				multiplier.Text = Constants.ballLevelLoot[level+1] + "x";
 				
 				GameFlowController.enableGO(soldout_bkg,false);
 				GameFlowController.enableGO(soldout_button,false);
@@ -38,8 +38,8 @@ public class UpgradableItem : MonoBehaviour {
 
 			}
 			else{
-				itemImage.PlayAnim(ballLevel-1);	
-				multiplier.Text = Constants.ballLevelLoot[ballLevel] + "x";
+				itemImage.PlayAnim(level-1);	
+				multiplier.Text = Constants.ballLevelLoot[level] + "x";
 								
 				GameFlowController.enableGO(soldout_bkg,true);
 				GameFlowController.enableGO(soldout_button,true);
@@ -47,12 +47,12 @@ public class UpgradableItem : MonoBehaviour {
 				GameFlowController.enableGO(buy_button,false);
 			}
 			
-			progressBar.Value = (float)ballLevel/(float)Constants.MAX_BALL_LEVEL;
+			progressBar.Value = (float)level/Constants.MAX_BALL_LEVEL;
 		}
 		else if(item == UpgradableItems.ShirtLevel){
-			if(ballLevel < Constants.MAX_SHIRT_LEVEL){
-				itemImage.PlayAnim(ballLevel);			
-				multiplier.Text = Constants.shirtLevelLoot[ballLevel+1] + "%";
+			if(level < Constants.MAX_SHIRT_LEVEL){
+				itemImage.PlayAnim(level);			
+				multiplier.Text = Constants.shirtLevelLoot[level+1] + "%";
 					
 				GameFlowController.enableGO(soldout_bkg,false);
 				GameFlowController.enableGO(soldout_button,false);
@@ -60,8 +60,8 @@ public class UpgradableItem : MonoBehaviour {
 				GameFlowController.enableGO(buy_button,true);
 			}
 			else{
-				itemImage.PlayAnim(ballLevel-1);	
-				multiplier.Text = Constants.shirtLevelLoot[ballLevel] + "%";
+				itemImage.PlayAnim(level-1);	
+				multiplier.Text = Constants.shirtLevelLoot[level] + "%";
 				
 				GameFlowController.enableGO(soldout_bkg,true);
 				GameFlowController.enableGO(soldout_button,true);
@@ -69,7 +69,7 @@ public class UpgradableItem : MonoBehaviour {
 				GameFlowController.enableGO(buy_button,false);
 			}
 			
-			progressBar.Value = (float)ballLevel/(float)Constants.MAX_SHIRT_LEVEL;
+			progressBar.Value = (float)level/Constants.MAX_SHIRT_LEVEL;
 		}
 
 		price.refresh();
