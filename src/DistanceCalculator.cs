@@ -8,8 +8,8 @@ using UnityEngine;
 public class DistanceCalculator : MonoBehaviour {
 
 	//Alvo do calculo
-	public UnityEngine.Transform goal;
-	public UnityEngine.Transform wall;
+	public Transform goal;
+	public Transform wall;
 
 	//guarda o ultimo resultado para de distancia
 	public float distToGoal;
